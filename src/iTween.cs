@@ -1,0 +1,366 @@
+using System;
+using System.Collections;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+public partial class iTween : MonoBehaviour
+{
+	internal sealed partial class ColorTweenGenerator : GenericGenerator<WaitForSeconds>
+	{
+		internal sealed partial class ColorTweenEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			/// <summary>
+			/// State machine: 0 fills defaults and waits out the delay, 2 resumes after the delay,
+			/// 3 advances one frame, 1 means finished.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					return StartTween();
+				case 3:
+					// elapsed is normalised progress from 0 to 1. With time 2 at 60 fps, each
+					// frame adds about 0.0083. A time of 0 makes the step infinite, so the next
+					// frame finishes.
+					elapsed += Time.deltaTime * (1 / duration);
+					return StepTween();
+				}
+				// Only keys absent from the table get the colour defaults, so caller values win.
+				if (RuntimeServices.EqualityOperator(arguments["time"], null))
+				{
+					arguments.Add("time", iTween.colorDefaults["time"]);
+				}
+				if (RuntimeServices.EqualityOperator(arguments["delay"], null))
+				{
+					arguments.Add("delay", iTween.colorDefaults["delay"]);
+				}
+				if (RuntimeServices.EqualityOperator(arguments["transition"], null))
+				{
+					arguments.Add("transition", iTween.colorDefaults["transition"]);
+				}
+				targetLight = tween.gameObject.light;
+				delay = RuntimeServices.UnboxSingle(arguments["delay"]);
+				// A delay of zero or less starts the tween on this same call, with no wait.
+				if (!(delay <= 0f))
+				{
+					return Yield(2, new WaitForSeconds(RuntimeServices.UnboxSingle(arguments["delay"])));
+				}
+				return StartTween();
+			}
+
+			/// <summary>
+			/// The conflict check and start notice happen after any delay, so they act on the state
+			/// at start time.
+			/// </summary>
+			private bool StartTween()
+			{
+				tween.checkForConflicts(tween.tweenType);
+				tween.inProgress = true;
+				tween.tweenStart(arguments);
+				// A "color" value overrides any separate r, g and b values. Without it, missing
+				// channels fall back to 0 (black).
+				if (!RuntimeServices.EqualityOperator(arguments["color"], null))
+				{
+					startColor = (Color)arguments["color"];
+					arguments["r"] = startColor.r;
+					arguments["g"] = startColor.g;
+					arguments["b"] = startColor.b;
+				}
+				else
+				{
+					if (RuntimeServices.EqualityOperator(arguments["r"], null))
+					{
+						arguments.Add("r", 0);
+					}
+					if (RuntimeServices.EqualityOperator(arguments["g"], null))
+					{
+						arguments.Add("g", 0);
+					}
+					if (RuntimeServices.EqualityOperator(arguments["b"], null))
+					{
+						arguments.Add("b", 0);
+					}
+				}
+				// Only r, g and b are ever written to the light, so the light's alpha is left as
+				// it was.
+				endColor = new Color(RuntimeServices.UnboxSingle(arguments["r"]), RuntimeServices.UnboxSingle(arguments["g"]), RuntimeServices.UnboxSingle(arguments["b"]));
+				object transition = arguments["transition"];
+				if (!(transition is string))
+				{
+					transition = RuntimeServices.Coerce(transition, typeof(string));
+				}
+				easeName = (string)transition;
+				duration = RuntimeServices.UnboxSingle(arguments["time"]);
+				unusedTarget = null;
+				easeFunction = new CompilerGenerated.EaseFunction(tween.easeInQuad);
+				object ease = tween.TRANSITIONS[easeName];
+				if (!(ease is CompilerGenerated.EaseFunction))
+				{
+					ease = RuntimeServices.Coerce(ease, typeof(CompilerGenerated.EaseFunction));
+				}
+				easeFunction = (CompilerGenerated.EaseFunction)ease;
+				// The start colour is read after the delay, so the tween begins from whatever the
+				// light shows at that moment.
+				initialColor = targetLight.color;
+				elapsed = 0f;
+				return StepTween();
+			}
+
+			/// <summary>
+			/// Each channel is written on its own, re-reading the light's current colour, so the
+			/// other channels and alpha keep their live values.
+			/// </summary>
+			private bool StepTween()
+			{
+				// Once elapsed reaches 1 (e.g. 1.02 after a long frame), the light snaps to the
+				// exact end colour instead of evaluating the ease past its end.
+				if (elapsed < 1f)
+				{
+					red = easeFunction(initialColor.r, endColor.r, elapsed);
+					redColor = targetLight.light.color;
+					redColor.r = red;
+					targetLight.light.color = redColor;
+					green = easeFunction(initialColor.g, endColor.g, elapsed);
+					greenColor = targetLight.light.color;
+					greenColor.g = green;
+					targetLight.light.color = greenColor;
+					blue = easeFunction(initialColor.b, endColor.b, elapsed);
+					blueColor = targetLight.light.color;
+					blueColor.b = blue;
+					targetLight.light.color = blueColor;
+					// Resumes at case 3 on the next frame.
+					return YieldDefault(3);
+				}
+				finalRed = endColor.r;
+				finalRedColor = targetLight.color;
+				finalRedColor.r = finalRed;
+				targetLight.color = finalRedColor;
+				finalGreen = endColor.g;
+				finalGreenColor = targetLight.color;
+				finalGreenColor.g = finalGreen;
+				targetLight.color = finalGreenColor;
+				finalBlue = endColor.b;
+				finalBlueColor = targetLight.color;
+				finalBlueColor.b = finalBlue;
+				targetLight.color = finalBlueColor;
+				// Completion is reported before any loop restarts the tween with the same
+				// arguments table.
+				tween.tweenComplete(arguments);
+				loopType = arguments["loopType"];
+				// "loop" jumps back to the start colour, then queues a fresh colorTo toward the
+				// same end colour.
+				if (RuntimeServices.EqualityOperator(loopType, "loop"))
+				{
+					loopRed = initialColor.r;
+					loopRedColor = targetLight.light.color;
+					loopRedColor.r = loopRed;
+					targetLight.light.color = loopRedColor;
+					loopGreen = initialColor.g;
+					loopGreenColor = targetLight.light.color;
+					loopGreenColor.g = loopGreen;
+					targetLight.light.color = loopGreenColor;
+					loopBlue = initialColor.b;
+					loopBlueColor = targetLight.light.color;
+					loopBlueColor.b = loopBlue;
+					targetLight.light.color = loopBlueColor;
+					iTween.colorTo(tween.gameObject, arguments);
+				}
+				else if (RuntimeServices.EqualityOperator(loopType, "pingPong"))
+				{
+					arguments["r"] = initialColor.r;
+					arguments["g"] = initialColor.g;
+					arguments["b"] = initialColor.b;
+					iTween.colorTo(tween.gameObject, arguments);
+				}
+				else
+				{
+					// Only the iTween component is destroyed; the game object and light stay.
+					UnityEngine.Object.Destroy(tween);
+				}
+				// Sets state 1 so any later MoveNext returns false.
+				YieldDefault(1);
+				return false;
+			}
+		}
+	}
+
+
+	/// <summary>
+	/// Wraps the fade arguments and owning tween. Every enumerator shares the same Hashtable, so
+	/// defaults added to it persist.
+	/// </summary>
+	[Serializable]
+	internal sealed class FadeGenerator : GenericGenerator<WaitForSeconds>
+	{
+		internal Hashtable arguments;
+
+		internal iTween tween;
+
+		public FadeGenerator(Hashtable args, iTween self)
+		{
+			arguments = args;
+			tween = self;
+		}
+
+		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new FadeEnumerator(arguments, tween);
+		}
+
+		[Serializable]
+		internal sealed class FadeEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal Light targetLight;
+
+			internal float delay;
+
+			internal float targetIntensity;
+
+			internal string easeName;
+
+			internal float duration;
+
+			internal GameObject unusedTarget;
+
+			internal CompilerGenerated.EaseFunction easeFunction;
+
+			internal float startIntensity;
+
+			internal float elapsed;
+
+			internal object loopType;
+
+			internal object loopTypeFinal;
+
+			internal Hashtable arguments;
+
+			internal iTween tween;
+
+			public FadeEnumerator(Hashtable args, iTween self)
+			{
+				arguments = args;
+				tween = self;
+			}
+
+			/// <summary>
+			/// States 3 and 4 both advance one frame. The state is passed on so StepFade yields
+			/// back to the same one.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					return StartFade();
+				case 3:
+				case 4:
+					elapsed += Time.deltaTime * (1 / duration);
+					return StepFade(_state);
+				}
+				if (RuntimeServices.EqualityOperator(arguments["time"], null))
+				{
+					arguments.Add("time", iTween.fadeDefaults["time"]);
+				}
+				if (RuntimeServices.EqualityOperator(arguments["delay"], null))
+				{
+					arguments.Add("delay", iTween.fadeDefaults["delay"]);
+				}
+				if (RuntimeServices.EqualityOperator(arguments["transition"], null))
+				{
+					arguments.Add("transition", iTween.fadeDefaults["transition"]);
+				}
+				targetLight = tween.gameObject.light;
+				// includeChildren is only defaulted here and is not read by this enumerator.
+				if (RuntimeServices.EqualityOperator(arguments["includeChildren"], null))
+				{
+					arguments.Add("includeChildren", true);
+				}
+				delay = RuntimeServices.UnboxSingle(arguments["delay"]);
+				if (!(delay <= 0f))
+				{
+					return Yield(2, new WaitForSeconds(RuntimeServices.UnboxSingle(arguments["delay"])));
+				}
+				return StartFade();
+			}
+
+			private bool StartFade()
+			{
+				tween.checkForConflicts(tween.tweenType);
+				tween.inProgress = true;
+				tween.tweenStart(arguments);
+				// A missing intensity fades the light to 0.
+				if (RuntimeServices.EqualityOperator(arguments["intensity"], null))
+				{
+					arguments.Add("intensity", 0);
+				}
+				targetIntensity = RuntimeServices.UnboxSingle(arguments["intensity"]);
+				object transition = arguments["transition"];
+				if (!(transition is string))
+				{
+					transition = RuntimeServices.Coerce(transition, typeof(string));
+				}
+				easeName = (string)transition;
+				duration = RuntimeServices.UnboxSingle(arguments["time"]);
+				unusedTarget = null;
+				easeFunction = new CompilerGenerated.EaseFunction(tween.easeInQuad);
+				object ease = tween.TRANSITIONS[easeName];
+				if (!(ease is CompilerGenerated.EaseFunction))
+				{
+					ease = RuntimeServices.Coerce(ease, typeof(CompilerGenerated.EaseFunction));
+				}
+				easeFunction = (CompilerGenerated.EaseFunction)ease;
+				// State 3 when the object has a light component, otherwise 4.
+				int fadeState = targetLight.light ? 3 : 4;
+				startIntensity = targetLight.light.intensity;
+				elapsed = 0f;
+				return StepFade(fadeState);
+			}
+
+			private bool StepFade(int fadeState)
+			{
+				if (elapsed < 1f)
+				{
+					targetLight.light.intensity = easeFunction(startIntensity, targetIntensity, elapsed);
+					return YieldDefault(fadeState);
+				}
+				// At the end the intensity is set exactly to the target, removing any overshoot
+				// from the last frame.
+				targetLight.light.intensity = targetIntensity;
+				tween.tweenComplete(arguments);
+				object currentLoopType = arguments["loopType"];
+				if (fadeState == 3)
+				{
+					loopType = currentLoopType;
+				}
+				else
+				{
+					loopTypeFinal = currentLoopType;
+				}
+				if (RuntimeServices.EqualityOperator(currentLoopType, "loop"))
+				{
+					// "loop" restores the starting intensity and then queues the same fade again.
+					targetLight.light.intensity = startIntensity;
+					iTween.fadeTo(tween.gameObject, arguments);
+				}
+				else if (RuntimeServices.EqualityOperator(currentLoopType, "pingPong"))
+				{
+					arguments["alpha"] = startIntensity;
+					iTween.fadeTo(tween.gameObject, arguments);
+				}
+				else
+				{
+					// Only the iTween component is removed.
+					UnityEngine.Object.Destroy(tween);
+				}
+				YieldDefault(1);
+				return false;
+			}
+		}
+	}
+}
