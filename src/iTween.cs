@@ -363,4 +363,254 @@ public partial class iTween : MonoBehaviour
 			}
 		}
 	}
+
+	/// <summary>
+	/// Wraps the colour arguments and owning tween, as FadeGenerator does.
+	/// </summary>
+	[Serializable]
+	internal sealed partial class ColorTweenGenerator
+	{
+		internal Hashtable arguments;
+
+		internal iTween tween;
+
+		public ColorTweenGenerator(Hashtable args, iTween self)
+		{
+			arguments = args;
+			tween = self;
+		}
+
+		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new ColorTweenEnumerator(arguments, tween);
+		}
+
+		[Serializable]
+		internal sealed partial class ColorTweenEnumerator
+		{
+			internal Light targetLight;
+
+			internal float delay;
+
+			internal Color startColor;
+
+			internal Color endColor;
+
+			internal string easeName;
+
+			internal float duration;
+
+			internal GameObject unusedTarget;
+
+			internal CompilerGenerated.EaseFunction easeFunction;
+
+			internal Color initialColor;
+
+			internal float elapsed;
+
+			internal float red;
+
+			internal Color redColor;
+
+			internal float green;
+
+			internal Color greenColor;
+
+			internal float blue;
+
+			internal Color blueColor;
+
+			internal float finalRed;
+
+			internal Color finalRedColor;
+
+			internal float finalGreen;
+
+			internal Color finalGreenColor;
+
+			internal float finalBlue;
+
+			internal Color finalBlueColor;
+
+			internal object loopType;
+
+			internal float loopRed;
+
+			internal Color loopRedColor;
+
+			internal float loopGreen;
+
+			internal Color loopGreenColor;
+
+			internal float loopBlue;
+
+			internal Color loopBlueColor;
+
+			internal Hashtable arguments;
+
+			internal iTween tween;
+
+			public ColorTweenEnumerator(Hashtable args, iTween self)
+			{
+				arguments = args;
+				tween = self;
+			}
+		}
+	}
+
+	public static Hashtable colorDefaults = new Hashtable { { "time", 1f }, { "delay", 0f }, { "transition", "easeInQuad" } };
+
+	public static Hashtable fadeDefaults = new Hashtable { { "time", 1f }, { "delay", 0f }, { "transition", "easeInQuad" } };
+
+	public Hashtable TRANSITIONS;
+
+	/// <summary>
+	/// "color" for colour tweens, "fade" for alpha and intensity; one new tween ends another of its type.
+	/// </summary>
+	public string tweenType;
+
+	public bool inProgress;
+
+	public iTween()
+	{
+		TRANSITIONS = new Hashtable { { "easeInQuad", new CompilerGenerated.EaseFunction(easeInQuad) } };
+	}
+
+	public virtual float easeInQuad(float start, float end, float value)
+	{
+		return start + (end - start) * value * value;
+	}
+
+	/// <summary>
+	/// Each tween is its own iTween component on the target, running as a coroutine.
+	/// </summary>
+	private static iTween launch(GameObject target, string type)
+	{
+		iTween tween = (iTween)target.AddComponent(typeof(iTween));
+		tween.tweenType = type;
+		return tween;
+	}
+
+	public static void lightTo(GameObject target, Hashtable args)
+	{
+		iTween tween = launch(target, "color");
+		tween.StartCoroutine(new ColorTweenGenerator(args, tween).GetEnumerator());
+	}
+
+	public static void intensityTo(GameObject target, Hashtable args)
+	{
+		iTween tween = launch(target, "fade");
+		tween.StartCoroutine(new FadeGenerator(args, tween).GetEnumerator());
+	}
+
+	/// <summary>
+	/// A light's colour, else the renderer's material colour (alpha left as it is).
+	/// </summary>
+	public static void colorTo(GameObject target, Hashtable args)
+	{
+		if (target.light)
+		{
+			lightTo(target, args);
+			return;
+		}
+		iTween tween = launch(target, "color");
+		tween.StartCoroutine(tween.materialTween(args, colorDefaults, false));
+	}
+
+	/// <summary>
+	/// A light's intensity, else the renderer's material alpha (colour left as it is).
+	/// </summary>
+	public static void fadeTo(GameObject target, Hashtable args)
+	{
+		if (target.light)
+		{
+			intensityTo(target, args);
+			return;
+		}
+		iTween tween = launch(target, "fade");
+		tween.StartCoroutine(tween.materialTween(args, fadeDefaults, true));
+	}
+
+	/// <summary>
+	/// Each frame re-reads the material's colour and writes only its own channels, so a colour
+	/// tween and an alpha tween of one material run together.
+	/// </summary>
+	private IEnumerator materialTween(Hashtable args, Hashtable defaults, bool alphaOnly)
+	{
+		foreach (string key in new string[] { "time", "delay", "transition" })
+		{
+			if (RuntimeServices.EqualityOperator(args[key], null))
+			{
+				args.Add(key, defaults[key]);
+			}
+		}
+		float delay = RuntimeServices.UnboxSingle(args["delay"]);
+		if (delay > 0f)
+		{
+			yield return new WaitForSeconds(delay);
+		}
+		checkForConflicts(tweenType);
+		inProgress = true;
+		tweenStart(args);
+		Material material = renderer.material;
+		Color from = material.color;
+		Color to = args["color"] != null ? (Color)args["color"] : new Color(RuntimeServices.UnboxSingle(args["r"] ?? 0), RuntimeServices.UnboxSingle(args["g"] ?? 0), RuntimeServices.UnboxSingle(args["b"] ?? 0), RuntimeServices.UnboxSingle(args["alpha"] ?? 0));
+		float duration = RuntimeServices.UnboxSingle(args["time"]);
+		CompilerGenerated.EaseFunction ease = (CompilerGenerated.EaseFunction)TRANSITIONS[(string)args["transition"]];
+		for (float elapsed = 0f; ; elapsed += Time.deltaTime * (1 / duration))
+		{
+			// At the end each channel is set exactly to its target.
+			float k = Math.Min(elapsed, 1f);
+			Color now = material.color;
+			if (alphaOnly)
+			{
+				now.a = k < 1f ? ease(from.a, to.a, k) : to.a;
+			}
+			else
+			{
+				now.r = k < 1f ? ease(from.r, to.r, k) : to.r;
+				now.g = k < 1f ? ease(from.g, to.g, k) : to.g;
+				now.b = k < 1f ? ease(from.b, to.b, k) : to.b;
+			}
+			material.color = now;
+			if (k >= 1f)
+			{
+				break;
+			}
+			yield return null;
+		}
+		tweenComplete(args);
+		Destroy(this);
+	}
+
+	/// <summary>
+	/// Ends another tween of this type on the object that is still in progress, so the newer one wins.
+	/// </summary>
+	public virtual void checkForConflicts(string type)
+	{
+		foreach (iTween other in gameObject.GetComponents(typeof(iTween)))
+		{
+			if (other != this && other.tweenType == type && other.inProgress)
+			{
+				Destroy(other);
+			}
+		}
+	}
+
+	public virtual void tweenStart(Hashtable args)
+	{
+		if (args["onStart"] != null)
+		{
+			gameObject.SendMessage((string)args["onStart"]);
+		}
+	}
+
+	public virtual void tweenComplete(Hashtable args)
+	{
+		inProgress = false;
+		if (args["onComplete"] != null)
+		{
+			gameObject.SendMessage((string)args["onComplete"]);
+		}
+	}
 }

@@ -1,0 +1,7 @@
+namespace CompilerGenerated
+{
+	/// <summary>
+	/// An easing curve of iTween: the value between start and end at progress value (0 to 1).
+	/// </summary>
+	public delegate float EaseFunction(float start, float end, float value);
+}
