@@ -29,6 +29,22 @@ public abstract class SceneTest
 		Assert.True(Vector3.Distance(expected, actual) < 0.01f, $"{actual} is not {expected}");
 }
 
+// The example's scene, the sentry's shots heard.
+public abstract class DemoSceneTest : SceneTest
+{
+	protected readonly GameObject player, camera;
+	protected readonly ScoreManager score;
+
+	protected DemoSceneTest()
+	{
+		DemoScene.Build();
+		player = Engine.Find("Player");
+		camera = Engine.Find("Camera");
+		score = player.GetComponent<ScoreManager>();
+		Engine.Find("Sentry").AddComponent<Listener>();
+	}
+}
+
 // Hears the messages that the scripts send to other parts of the game.
 public class Listener : MonoBehaviour
 {
