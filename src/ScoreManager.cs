@@ -423,7 +423,7 @@ public class ScoreManager : MonoBehaviour
 		if (Money >= ADD_SLOWMO_coast && SlowLevel < 5)
 		{
 			// Buying this unlocks the slow-motion bar. Each of the 5 levels adds 1 max charge,
-			// refills the charge, and raises the price by 101 to 110.
+			// refills the charge, and raises the price by 101 to 109 (the integer Range excludes 10).
 			slowmo1.ADD_SLOW_aw = true;
 			audio.PlayOneShot(BuyUpgrade);
 			Money -= ADD_SLOWMO_coast;
@@ -444,7 +444,7 @@ public class ScoreManager : MonoBehaviour
 		{
 			audio.PlayOneShot(BuyUpgrade);
 			Money -= ADD_SPRINT_coast;
-			// Each level raises the price by 51 to 60. Run speed grows four times faster per level
+			// Each level raises the price by 51 to 59. Run speed grows four times faster per level
 			// than walk or crouch speed.
 			ADD_SPRINT_coast += 50 + UnityEngine.Random.Range(1, 10);
 			SprintLevel += 1;
