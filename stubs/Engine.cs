@@ -103,7 +103,7 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) => objects.Find(o => o.name == name);
 
-		internal static IEnumerable<T> All<T>() => objects.ToList().SelectMany(o => o.components.OfType<T>()).ToList();
+		internal static IEnumerable<T> All<T>() => objects.SelectMany(o => o.components.OfType<T>()).ToList();
 
 		static void Each(string message)
 		{
