@@ -27,6 +27,7 @@ public class Night_vision : MonoBehaviour
 	{
 		startintensity = System.Convert.ToInt32(vignetting.intensity);
 		nv_off();
+		is_on = false;
 	}
 	
 	public virtual void nv_off()

@@ -210,7 +210,7 @@ public class ScoreManager : MonoBehaviour
 		source.pitch = UnityEngine.Random.Range((float)0.95m, (float)1.05m);
 		source.Play();
 		// The temporary audio object is destroyed once the clip has had time to finish.
-		UnityEngine.Object.Destroy(medtrykot, clip.length);
+		UnityEngine.Object.Destroy(medtrykot, clip.length / source.pitch);
 		return source;
 	}
 

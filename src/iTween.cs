@@ -171,6 +171,8 @@ public partial class iTween : MonoBehaviour
 				}
 				else if (RuntimeServices.EqualityOperator(loopType, "pingPong"))
 				{
+					// A "color" value would override the reversed channels on the restart.
+					arguments.Remove("color");
 					arguments["r"] = initialColor.r;
 					arguments["g"] = initialColor.g;
 					arguments["b"] = initialColor.b;
@@ -350,7 +352,7 @@ public partial class iTween : MonoBehaviour
 				}
 				else if (RuntimeServices.EqualityOperator(currentLoopType, "pingPong"))
 				{
-					arguments["alpha"] = startIntensity;
+					arguments["intensity"] = startIntensity;
 					iTween.fadeTo(tween.gameObject, arguments);
 				}
 				else

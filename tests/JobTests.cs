@@ -94,7 +94,6 @@ public class JobTests : DemoSceneTest
 		Assert.Equal(4, vision.startintensity);
 		Assert.False(camera.light.enabled);
 		Press("NightVision");
-		Press("NightVision");
 		Assert.True(camera.light.enabled && camera.GetComponent<NoiseEffect>().enabled && camera.GetComponent<GrayscaleEffect>().enabled);
 		Assert.True(camera.GetComponent<Fisheye>().enabled && vignette.enabled);
 		Assert.Equal(5f, vignette.intensity);

@@ -110,5 +110,11 @@ public class TweenTests : SceneTest
 		iTween.intensityTo(lamp.gameObject, new Hash { { "intensity", 0 }, { "time", 0.5f } });
 		Engine.Run(2);
 		Assert.Equal(0f, lamp.intensity);
+
+		iTween.intensityTo(lamp.gameObject, new Hash { { "intensity", 1 }, { "time", 0.5f }, { "loopType", "pingPong" } });
+		iTween.lightTo(lamp.gameObject, new Hash { { "color", new Color(1, 0, 0) }, { "time", 0.5f }, { "loopType", "pingPong" } });
+		Engine.Run(0.8f);
+		Assert.InRange(lamp.intensity, 0.01f, 0.99f);
+		Assert.InRange(lamp.color.g, 0.01f, 0.99f);
 	}
 }
