@@ -34,20 +34,18 @@ public class CloudShift
 	/// </summary>
 	public virtual void shiftChange(object hourLength)
 	{
-		GameObject lightTarget = lightClouds;
-		Hash hash = new Hash();
-		hash.Add("r", targetR);
-		hash.Add("g", targetG);
-		hash.Add("b", targetB);
+		Hash lightColor = new Hash();
+		lightColor.Add("r", targetR);
+		lightColor.Add("g", targetG);
+		lightColor.Add("b", targetB);
 		// The tween lasts 1.25 hour lengths, e.g. 60 gives 75, so it runs longer than one hour.
-		hash.Add("time", RuntimeServices.InvokeBinaryOperator("op_Multiply", hourLength, 1.25f));
-		iTween.colorTo(lightTarget, hash);
-		GameObject heavyTarget = heavyClouds;
-		Hash hash2 = new Hash();
-		hash2.Add("r", targetR);
-		hash2.Add("g", targetG);
-		hash2.Add("b", targetB);
-		hash2.Add("time", RuntimeServices.InvokeBinaryOperator("op_Multiply", hourLength, 1.25f));
-		iTween.colorTo(heavyTarget, hash2);
+		lightColor.Add("time", RuntimeServices.InvokeBinaryOperator("op_Multiply", hourLength, 1.25f));
+		iTween.colorTo(lightClouds, lightColor);
+		Hash heavyColor = new Hash();
+		heavyColor.Add("r", targetR);
+		heavyColor.Add("g", targetG);
+		heavyColor.Add("b", targetB);
+		heavyColor.Add("time", RuntimeServices.InvokeBinaryOperator("op_Multiply", hourLength, 1.25f));
+		iTween.colorTo(heavyClouds, heavyColor);
 	}
 }

@@ -19,10 +19,8 @@ public class FadeOutDeadBody : MonoBehaviour
 			Color color = target.renderer.material.color;
 			// Alpha falls by deltaTime/fadeDuration, so from 1 it reaches 0 in fadeDuration
 			// seconds. It may end slightly below zero, which stops further updates.
-			var newAlpha = color.a - (Time.deltaTime / fadeDuration);
-			color.a = newAlpha;
-			var fadedColor = color;
-			target.renderer.material.color = fadedColor;
+			color.a -= Time.deltaTime / fadeDuration;
+			target.renderer.material.color = color;
 		}
 	}
 	public virtual void Main(){}

@@ -53,8 +53,7 @@ public class FlashLight : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool boolean = true;
-		if (Input.GetButtonUp("Flash") && abble == boolean)
+		if (Input.GetButtonUp("Flash") && abble)
 		{
 			if (is_on)
 			{
@@ -68,7 +67,7 @@ public class FlashLight : MonoBehaviour
 				linkedLight.light.intensity = baseIntensity;
 			}
 		}
-		if (Input.GetButtonUp("Drop_Flash") && abble == boolean)
+		if (Input.GetButtonUp("Drop_Flash") && abble)
 		{
 			DropFlash();
 		}
@@ -76,7 +75,7 @@ public class FlashLight : MonoBehaviour
 		// swings ±0.5 around base, and adds 0.1 to 1 of random brightness.
 		if (currentPower < maxPower / 4 && linkedLight.enabled)
 		{
-			float phase = Time.time / duration * 2 * 3.1415927f;
+			float phase = Time.time / duration * 2 * Mathf.PI;
 			float flicker = Mathf.Cos(phase) * 0.5f + baseIntensity;
 			linkedLight.light.intensity = flicker + UnityEngine.Random.Range(0.1f, 1);
 		}
@@ -84,7 +83,7 @@ public class FlashLight : MonoBehaviour
 		// of 100 gives 0.5.
 		linkedLight.light.color = new Color(alpha / maxPower, alpha / maxPower, alpha / maxPower, alpha / maxPower);
 		alpha = currentPower;
-		if (is_on == boolean)
+		if (is_on)
 		{
 			if (currentPower > 0)
 			{

@@ -32,14 +32,13 @@ public class Night_vision : MonoBehaviour
 	
 	public virtual void nv_off()
 	{
-		bool a = true;
 		audio.PlayOneShot(SwitchOff);
 		lamp.enabled = false;
 		noise.enabled = false;
 		color_fill.enabled = false;
 		// While aiming, the vignette stays enabled so the aim effect keeps it, but its intensity
 		// still goes back to the starting value.
-		if (aimed != a)
+		if (!aimed)
 		{
 			vignetting.enabled = false;
 		}
@@ -62,9 +61,8 @@ public class Night_vision : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool a = true;
 		// Both buttons do nothing until Igotpnv has set abble.
-		if (Input.GetButtonUp("NightVision") && abble == a)
+		if (Input.GetButtonUp("NightVision") && abble)
 		{
 			if (is_on)
 			{
@@ -77,7 +75,7 @@ public class Night_vision : MonoBehaviour
 				is_on = true;
 			}
 		}
-		if (Input.GetButtonUp("DropNightvision") && abble == a)
+		if (Input.GetButtonUp("DropNightvision") && abble)
 		{
 			DropNight();
 		}

@@ -201,16 +201,16 @@ public class ScoreManager : MonoBehaviour
 
 	public virtual AudioSource PlayAudioClip(AudioClip clip, Vector3 position, float volume)
 	{
-		GameObject medtrykot = (GameObject)new GameObject("One shot audio");
-		medtrykot.transform.position = position;
-		AudioSource source = (AudioSource)medtrykot.AddComponent(typeof(AudioSource));
+		GameObject audioObject = (GameObject)new GameObject("One shot audio");
+		audioObject.transform.position = position;
+		AudioSource source = (AudioSource)audioObject.AddComponent(typeof(AudioSource));
 		source.clip = clip;
 		source.volume = volume;
 		// A small random pitch shift keeps repeated rank-up sounds from sounding identical.
 		source.pitch = UnityEngine.Random.Range((float)0.95m, (float)1.05m);
 		source.Play();
 		// The temporary audio object is destroyed once the clip has had time to finish.
-		UnityEngine.Object.Destroy(medtrykot, clip.length / source.pitch);
+		UnityEngine.Object.Destroy(audioObject, clip.length / source.pitch);
 		return source;
 	}
 

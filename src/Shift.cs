@@ -40,31 +40,28 @@ public class Shift
 	{
 		if (isThisALight)
 		{
-			GameObject lightTarget = subject;
-			Hash hash = new Hash();
-			hash.Add("r", targetR);
-			hash.Add("g", targetG);
-			hash.Add("b", targetB);
+			Hash lightColor = new Hash();
+			lightColor.Add("r", targetR);
+			lightColor.Add("g", targetG);
+			lightColor.Add("b", targetB);
 			// hourLength is divided by 2 through the Boo runtime, so any numeric type works. For
 			// example, 60 gives a 30-second tween.
-			hash.Add("time", RuntimeServices.InvokeBinaryOperator("op_Division", hourLength, 2));
-			iTween.lightTo(lightTarget, hash);
+			lightColor.Add("time", RuntimeServices.InvokeBinaryOperator("op_Division", hourLength, 2));
+			iTween.lightTo(subject, lightColor);
 		}
 		else
 		{
 			// Alpha and colour run at the same time over the same half hour.
-			GameObject fadeTarget = subject;
-			Hash hash2 = new Hash();
-			hash2.Add("alpha", targetAlpha);
-			hash2.Add("time", RuntimeServices.InvokeBinaryOperator("op_Division", hourLength, 2));
-			iTween.fadeTo(fadeTarget, hash2);
-			GameObject colorTarget = subject;
-			Hash hash3 = new Hash();
-			hash3.Add("r", targetR);
-			hash3.Add("g", targetG);
-			hash3.Add("b", targetB);
-			hash3.Add("time", RuntimeServices.InvokeBinaryOperator("op_Division", hourLength, 2));
-			iTween.colorTo(colorTarget, hash3);
+			Hash fade = new Hash();
+			fade.Add("alpha", targetAlpha);
+			fade.Add("time", RuntimeServices.InvokeBinaryOperator("op_Division", hourLength, 2));
+			iTween.fadeTo(subject, fade);
+			Hash color = new Hash();
+			color.Add("r", targetR);
+			color.Add("g", targetG);
+			color.Add("b", targetB);
+			color.Add("time", RuntimeServices.InvokeBinaryOperator("op_Division", hourLength, 2));
+			iTween.colorTo(subject, color);
 		}
 	}
 }

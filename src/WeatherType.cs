@@ -53,32 +53,27 @@ public class WeatherType
 	/// </summary>
 	public virtual void weatherChange(object hourlength)
 	{
-		GameObject lightTarget = lightClouds;
-		Hash hash = new Hash();
-		hash.Add("alpha", lightCloudsAlpha);
-		hash.Add("time", hourlength);
-		iTween.fadeTo(lightTarget, hash);
-		GameObject heavyTarget = heavyClouds;
-		Hash hash2 = new Hash();
-		hash2.Add("alpha", heavyCloudsAlpha);
-		hash2.Add("time", hourlength);
-		iTween.fadeTo(heavyTarget, hash2);
-		GameObject rainTarget = rain;
-		Hash hash3 = new Hash();
-		hash3.Add("alpha", rainAlpha);
-		hash3.Add("time", hourlength);
-		iTween.fadeTo(rainTarget, hash3);
+		Hash lightCloudsFade = new Hash();
+		lightCloudsFade.Add("alpha", lightCloudsAlpha);
+		lightCloudsFade.Add("time", hourlength);
+		iTween.fadeTo(lightClouds, lightCloudsFade);
+		Hash heavyCloudsFade = new Hash();
+		heavyCloudsFade.Add("alpha", heavyCloudsAlpha);
+		heavyCloudsFade.Add("time", hourlength);
+		iTween.fadeTo(heavyClouds, heavyCloudsFade);
+		Hash rainFade = new Hash();
+		rainFade.Add("alpha", rainAlpha);
+		rainFade.Add("time", hourlength);
+		iTween.fadeTo(rain, rainFade);
 		// The sun and lightning use intensityTo because they are lights. The other layers fade by
 		// alpha.
-		GameObject sunTarget = sun;
-		Hash hash4 = new Hash();
-		hash4.Add("intensity", sunIntensity);
-		hash4.Add("time", hourlength);
-		iTween.intensityTo(sunTarget, hash4);
-		GameObject lightningTarget = lightning;
-		Hash hash5 = new Hash();
-		hash5.Add("intensity", lightningIntensity);
-		hash5.Add("time", hourlength);
-		iTween.intensityTo(lightningTarget, hash5);
+		Hash sunFade = new Hash();
+		sunFade.Add("intensity", sunIntensity);
+		sunFade.Add("time", hourlength);
+		iTween.intensityTo(sun, sunFade);
+		Hash lightningFade = new Hash();
+		lightningFade.Add("intensity", lightningIntensity);
+		lightningFade.Add("time", hourlength);
+		iTween.intensityTo(lightning, lightningFade);
 	}
 }
