@@ -9,7 +9,7 @@ public class RotateBullet : MonoBehaviour
 {
 	public virtual void Start()
 	{
-		transform.Rotate(new Vector3((float)0, UnityEngine.Random.Range((float)(-180), (float)180), (float)0));
+		transform.Rotate(new Vector3(0, UnityEngine.Random.Range(-180f, 180f), 0));
 	}
 
 	public virtual void Main()

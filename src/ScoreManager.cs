@@ -103,8 +103,8 @@ public class ScoreManager : MonoBehaviour
 	public ScoreManager()
 	{
 		pointsToNextRank = 50;
-		windowRect = new Rect((float)20, (float)20, (float)500, (float)500);
-		windowShop = new Rect((float)300, (float)200, (float)400, (float)400);
+		windowRect = new Rect(20, 20, 500, 500);
+		windowShop = new Rect(300, 200, 400, 400);
 	}
 
 	public virtual void Update()
@@ -141,7 +141,7 @@ public class ScoreManager : MonoBehaviour
 			{
 				showShop = false;
 				Screen.lockCursor = true;
-				Time.timeScale = (float)1;
+				Time.timeScale = 1;
 			}
 			else
 			{
@@ -149,7 +149,7 @@ public class ScoreManager : MonoBehaviour
 				{
 					showShop = true;
 					Screen.lockCursor = false;
-					Time.timeScale = (float)0;
+					Time.timeScale = 0;
 				}
 				else
 				{
@@ -167,9 +167,9 @@ public class ScoreManager : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator DrawCrosshair()
 	{
-		yield return new WaitForSeconds((float)0.1m);
-		time = (float)1;
-		audio.PlayOneShot(hitSound, (float)0.5m);
+		yield return new WaitForSeconds(0.1f);
+		time = 1;
+		audio.PlayOneShot(hitSound, 0.5f);
 	}
 
 	public virtual void addScore(int value2)
@@ -178,7 +178,7 @@ public class ScoreManager : MonoBehaviour
 		if (currentScore >= pointsToNextRank)
 		{
 			rank += 1;
-			PlayAudioClip(rankSound, transform.position, (float)1);
+			PlayAudioClip(rankSound, transform.position, 1);
 			// The threshold grows by the current score, so ranks get further apart: 50, then 100,
 			// then 200. Only one rank is gained per call, even if a large value passes several
 			// thresholds.
@@ -201,13 +201,13 @@ public class ScoreManager : MonoBehaviour
 
 	public virtual AudioSource PlayAudioClip(AudioClip clip, Vector3 position, float volume)
 	{
-		GameObject audioObject = (GameObject)new GameObject("One shot audio");
+		GameObject audioObject = new GameObject("One shot audio");
 		audioObject.transform.position = position;
 		AudioSource source = (AudioSource)audioObject.AddComponent(typeof(AudioSource));
 		source.clip = clip;
 		source.volume = volume;
 		// A small random pitch shift keeps repeated rank-up sounds from sounding identical.
-		source.pitch = UnityEngine.Random.Range((float)0.95m, (float)1.05m);
+		source.pitch = UnityEngine.Random.Range(0.95f, 1.05f);
 		source.Play();
 		// The temporary audio object is destroyed once the clip has had time to finish.
 		UnityEngine.Object.Destroy(audioObject, clip.length / source.pitch);
@@ -231,62 +231,62 @@ public class ScoreManager : MonoBehaviour
 		else
 		{
 		}
-		GUI.color = new Color((float)1, (float)1, (float)1, alphaHit);
+		GUI.color = new Color(1, 1, 1, alphaHit);
 		// Integer division centres the texture. For example, on a 1920-wide screen a 64-px texture
 		// is placed at x = 928.
-		GUI.DrawTexture(new Rect((float)((Screen.width - hitCrosshairTexture.width) / 2), (float)((Screen.height - hitCrosshairTexture.height) / 2), (float)hitCrosshairTexture.width, (float)hitCrosshairTexture.height), hitCrosshairTexture);
+		GUI.DrawTexture(new Rect((Screen.width - hitCrosshairTexture.width) / 2, (Screen.height - hitCrosshairTexture.height) / 2, hitCrosshairTexture.width, hitCrosshairTexture.height), hitCrosshairTexture);
 	}
 
 	public virtual void DoMyWindow()
 	{
 		GUI.skin = mySkin;
 		GUIStyle buttonStyle = mySkin.customStyles[0];
-		GUI.color = new Color((float)0, (float)0, (float)0);
-		GUI.Label(new Rect((float)5, (float)20, (float)100, (float)60), " Level:");
-		GUI.color = new Color((float)1, (float)1, (float)1);
-		GUI.Label(new Rect((float)85, (float)20, (float)100, (float)60), string.Empty + rank);
-		GUI.color = new Color((float)0, (float)0, (float)0);
-		GUI.Label(new Rect((float)5, (float)40, (float)100, (float)60), " Score: ");
-		GUI.color = new Color((float)1, (float)1, (float)1);
-		GUI.Label(new Rect((float)85, (float)40, (float)100, (float)60), string.Empty + currentScore);
-		GUI.color = new Color((float)0, (float)0, (float)0);
-		GUI.Label(new Rect((float)5, (float)80, (float)100, (float)60), " Killed: ");
-		GUI.color = new Color((float)1, (float)1, (float)1);
-		GUI.Label(new Rect((float)85, (float)80, (float)100, (float)60), string.Empty + killed);
-		GUI.color = new Color((float)0, (float)0, (float)0);
-		GUI.Label(new Rect((float)5, (float)100, (float)100, (float)60), " Headshots: ");
-		GUI.color = new Color((float)1, (float)1, (float)1);
-		GUI.Label(new Rect((float)85, (float)100, (float)100, (float)60), string.Empty + headshots);
+		GUI.color = new Color(0, 0, 0);
+		GUI.Label(new Rect(5, 20, 100, 60), " Level:");
+		GUI.color = new Color(1, 1, 1);
+		GUI.Label(new Rect(85, 20, 100, 60), string.Empty + rank);
+		GUI.color = new Color(0, 0, 0);
+		GUI.Label(new Rect(5, 40, 100, 60), " Score: ");
+		GUI.color = new Color(1, 1, 1);
+		GUI.Label(new Rect(85, 40, 100, 60), string.Empty + currentScore);
+		GUI.color = new Color(0, 0, 0);
+		GUI.Label(new Rect(5, 80, 100, 60), " Killed: ");
+		GUI.color = new Color(1, 1, 1);
+		GUI.Label(new Rect(85, 80, 100, 60), string.Empty + killed);
+		GUI.color = new Color(0, 0, 0);
+		GUI.Label(new Rect(5, 100, 100, 60), " Headshots: ");
+		GUI.color = new Color(1, 1, 1);
+		GUI.Label(new Rect(85, 100, 100, 60), string.Empty + headshots);
 		float HPHeight;
 		float HPBarHeight;
-		HPHeight = (float)140;
+		HPHeight = 140;
 		HPBarHeight = HPHeight + 7.1f;
 		float bh;
 		float hp;
-		bh = (float)200;
+		bh = 200;
 		// At full health the fill is 200 / 1.066, about 187.6 px. Starting at x = 11, it ends
 		// inside the 200-px border, which spans x = 5 to 205.
-		hp = ((bh * (health / Maxhealth)) / (float)1.066m);
-		GUI.DrawTexture(new Rect((float)5, HPHeight, bh, (float)30), healthBorder);
-		GUI.DrawTexture(new Rect((float)11, HPBarHeight, hp, (float)15), healthTexture);
-		GUI.color = new Color((float)0, (float)0, (float)0);
-		GUI.Label(new Rect((float)60, HPBarHeight - (float)5, (float)100, (float)60), "Health: " + health + "/" + Maxhealth);
+		hp = ((bh * (health / Maxhealth)) / 1.066f);
+		GUI.DrawTexture(new Rect(5, HPHeight, bh, 30), healthBorder);
+		GUI.DrawTexture(new Rect(11, HPBarHeight, hp, 15), healthTexture);
+		GUI.color = new Color(0, 0, 0);
+		GUI.Label(new Rect(60, HPBarHeight - 5, 100, 60), "Health: " + health + "/" + Maxhealth);
 		// The slow-motion bar appears only after the first slow-motion purchase.
 		if (slowmo1.ADD_SLOW_aw == true)
 		{
-			GUI.color = new Color((float)1, (float)1, (float)1);
+			GUI.color = new Color(1, 1, 1);
 			float SLHeight;
 			float SLBarHeight;
-			SLHeight = (float)170;
+			SLHeight = 170;
 			SLBarHeight = SLHeight + 7.1f;
 			float bgh;
 			float hpS;
-			bgh = (float)200;
-			hpS = ((bgh * (currSlow / maxSlow)) / (float)1.066m);
-			GUI.DrawTexture(new Rect((float)5, SLHeight, bgh, (float)30), SlowBorder);
-			GUI.DrawTexture(new Rect((float)11, SLBarHeight, hpS, (float)15), SlowTexture);
-			GUI.color = new Color((float)0, (float)0, (float)0);
-			GUI.Label(new Rect((float)60, SLBarHeight - (float)5, (float)100, (float)60), "Slowmo: " + Mathf.Round(currSlow) + "/" + Mathf.Round(maxSlow));
+			bgh = 200;
+			hpS = ((bgh * (currSlow / maxSlow)) / 1.066f);
+			GUI.DrawTexture(new Rect(5, SLHeight, bgh, 30), SlowBorder);
+			GUI.DrawTexture(new Rect(11, SLBarHeight, hpS, 15), SlowTexture);
+			GUI.color = new Color(0, 0, 0);
+			GUI.Label(new Rect(60, SLBarHeight - 5, 100, 60), "Slowmo: " + Mathf.Round(currSlow) + "/" + Mathf.Round(maxSlow));
 		}
 		else
 		{
@@ -298,53 +298,53 @@ public class ScoreManager : MonoBehaviour
 		Screen.showCursor = true;
 		GUI.skin = mySkin;
 		// Only the top 10 px of the shop window act as a drag handle.
-		GUI.DragWindow(new Rect((float)0, (float)0, (float)10000, (float)10));
-		GUI.Label(new Rect((float)10, (float)25, (float)200, (float)60), "Money:    " + Money + " $");
-		GUI.DrawTexture(new Rect((float)1, (float)(-62), (float)399, (float)200), ammo_Wwind, ScaleMode.ScaleToFit, true, (float)10);
-		GUI.DrawTexture(new Rect((float)1, (float)268, (float)399, (float)200), ammo_Wwind, ScaleMode.ScaleToFit, true, (float)10);
-		GUI.DrawTexture(new Rect((float)1, (float)52, (float)399, (float)300), ammo_Wwind, ScaleMode.StretchToFill, true, (float)10);
-		GUI.Label(new Rect((float)5, (float)65, (float)200, (float)60), " Instant:");
-		GUI.Label(new Rect((float)220, (float)65, (float)200, (float)60), " Upgrades:");
-		if (GUI.Button(new Rect((float)5, (float)90, (float)60, (float)60), ADD_health))
+		GUI.DragWindow(new Rect(0, 0, 10000, 10));
+		GUI.Label(new Rect(10, 25, 200, 60), "Money:    " + Money + " $");
+		GUI.DrawTexture(new Rect(1, -62, 399, 200), ammo_Wwind, ScaleMode.ScaleToFit, true, 10);
+		GUI.DrawTexture(new Rect(1, 268, 399, 200), ammo_Wwind, ScaleMode.ScaleToFit, true, 10);
+		GUI.DrawTexture(new Rect(1, 52, 399, 300), ammo_Wwind, ScaleMode.StretchToFill, true, 10);
+		GUI.Label(new Rect(5, 65, 200, 60), " Instant:");
+		GUI.Label(new Rect(220, 65, 200, 60), " Upgrades:");
+		if (GUI.Button(new Rect(5, 90, 60, 60), ADD_health))
 		{
 			addhealth();
 		}
 		else
 		{
 		}
-		GUI.Label(new Rect((float)3, (float)150, (float)200, (float)60), " Small HP recover: " + ADD_health_coast + " $");
-		if (GUI.Button(new Rect((float)5, (float)173, (float)60, (float)60), ADD_MAXhealth))
+		GUI.Label(new Rect(3, 150, 200, 60), " Small HP recover: " + ADD_health_coast + " $");
+		if (GUI.Button(new Rect(5, 173, 60, 60), ADD_MAXhealth))
 		{
 			addmaxhealth();
 		}
 		else
 		{
 		}
-		GUI.Label(new Rect((float)3, (float)232, (float)200, (float)60), " Full HP recover: " + ADD_MAXhealth_coast + " $");
-		if (GUI.Button(new Rect((float)220, (float)257, (float)60, (float)60), ADD_JUMP))
+		GUI.Label(new Rect(3, 232, 200, 60), " Full HP recover: " + ADD_MAXhealth_coast + " $");
+		if (GUI.Button(new Rect(220, 257, 60, 60), ADD_JUMP))
 		{
 			addjump();
 		}
 		else
 		{
 		}
-		GUI.Label(new Rect((float)217, (float)315, (float)200, (float)60), " Extra jump lv " + JumpLevel + "/10: " + ADD_JUMP_coast + " $");
-		if (GUI.Button(new Rect((float)220, (float)90, (float)60, (float)60), ADD_SLOWMO))
+		GUI.Label(new Rect(217, 315, 200, 60), " Extra jump lv " + JumpLevel + "/10: " + ADD_JUMP_coast + " $");
+		if (GUI.Button(new Rect(220, 90, 60, 60), ADD_SLOWMO))
 		{
 			addslow();
 		}
 		else
 		{
 		}
-		GUI.Label(new Rect((float)217, (float)150, (float)200, (float)60), " Slow motion lv " + SlowLevel + "/5: " + ADD_SLOWMO_coast + " $");
-		if (GUI.Button(new Rect((float)220, (float)173, (float)60, (float)60), ADD_SPRINT))
+		GUI.Label(new Rect(217, 150, 200, 60), " Slow motion lv " + SlowLevel + "/5: " + ADD_SLOWMO_coast + " $");
+		if (GUI.Button(new Rect(220, 173, 60, 60), ADD_SPRINT))
 		{
 			addsprint();
 		}
 		else
 		{
 		}
-		GUI.Label(new Rect((float)217, (float)232, (float)200, (float)60), " Extra sprint lv " + SprintLevel + "/10: " + ADD_SPRINT_coast + " $");
+		GUI.Label(new Rect(217, 232, 200, 60), " Extra sprint lv " + SprintLevel + "/10: " + ADD_SPRINT_coast + " $");
 	}
 
 	public virtual void addhealth()
@@ -409,8 +409,8 @@ public class ScoreManager : MonoBehaviour
 			// levels add 3 to jump height and take 1 off gravity.
 			ADD_JUMP_coast += 20 + UnityEngine.Random.Range(1, 9);
 			JumpLevel += 1;
-			Skill.jumpHeight = Skill.jumpHeight + (float)0.3m;
-			Skill.gravity = Skill.gravity - (float)0.1m;
+			Skill.jumpHeight = Skill.jumpHeight + 0.3f;
+			Skill.gravity = Skill.gravity - 0.1f;
 		}
 		else
 		{
@@ -429,7 +429,7 @@ public class ScoreManager : MonoBehaviour
 			Money -= ADD_SLOWMO_coast;
 			ADD_SLOWMO_coast += 100 + UnityEngine.Random.Range(1, 10);
 			SlowLevel += 1;
-			slowmo1.maxCharge = slowmo1.maxCharge + (float)1;
+			slowmo1.maxCharge = slowmo1.maxCharge + 1;
 			slowmo1.currentCharge = slowmo1.maxCharge;
 		}
 		else
@@ -448,9 +448,9 @@ public class ScoreManager : MonoBehaviour
 			// than walk or crouch speed.
 			ADD_SPRINT_coast += 50 + UnityEngine.Random.Range(1, 10);
 			SprintLevel += 1;
-			Skill.runSpeed = Skill.runSpeed + (float)0.6m;
-			Skill.walkSpeed = Skill.walkSpeed + (float)0.15m;
-			Skill.crouchSpeed = Skill.crouchSpeed + (float)0.15m;
+			Skill.runSpeed = Skill.runSpeed + 0.6f;
+			Skill.walkSpeed = Skill.walkSpeed + 0.15f;
+			Skill.crouchSpeed = Skill.crouchSpeed + 0.15f;
 		}
 		else
 		{
