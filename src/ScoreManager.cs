@@ -121,9 +121,6 @@ public class ScoreManager : MonoBehaviour
 		{
 			time -= Time.deltaTime;
 		}
-		else
-		{
-		}
 		alphaHit = time;
 		if (Input.GetKey("tab"))
 		{
@@ -145,19 +142,10 @@ public class ScoreManager : MonoBehaviour
 			}
 			else
 			{
-				if (!showShop)
-				{
-					showShop = true;
-					Screen.lockCursor = false;
-					Time.timeScale = 0;
-				}
-				else
-				{
-				}
+				showShop = true;
+				Screen.lockCursor = false;
+				Time.timeScale = 0;
 			}
-		}
-		else
-		{
 		}
 	}
 
@@ -189,9 +177,6 @@ public class ScoreManager : MonoBehaviour
 			health2.hitPoints = health2.maxHitPoints;
 			slowmo1.currentCharge = slowmo1.maxCharge;
 		}
-		else
-		{
-		}
 	}
 
 	public virtual void addMoney(int value1)
@@ -221,15 +206,9 @@ public class ScoreManager : MonoBehaviour
 			// The two windows need different IDs (0 and 1) to be drawn as separate windows.
 			windowRect = GUI.Window(0, windowRect, windowID => DoMyWindow(), "Player Statistic");
 		}
-		else
-		{
-		}
 		if (showShop == true)
 		{
 			windowShop = GUI.Window(1, windowShop, DoMyWindowShop, "Shop");
-		}
-		else
-		{
 		}
 		GUI.color = new Color(1, 1, 1, alphaHit);
 		// Integer division centres the texture. For example, on a 1920-wide screen a 64-px texture
@@ -288,9 +267,6 @@ public class ScoreManager : MonoBehaviour
 			GUI.color = new Color(0, 0, 0);
 			GUI.Label(new Rect(60, SLBarHeight - 5, 100, 60), "Slowmo: " + Mathf.Round(currSlow) + "/" + Mathf.Round(maxSlow));
 		}
-		else
-		{
-		}
 	}
 
 	public virtual void DoMyWindowShop(int windowID)
@@ -309,40 +285,25 @@ public class ScoreManager : MonoBehaviour
 		{
 			addhealth();
 		}
-		else
-		{
-		}
 		GUI.Label(new Rect(3, 150, 200, 60), " Small HP recover: " + ADD_health_coast + " $");
 		if (GUI.Button(new Rect(5, 173, 60, 60), ADD_MAXhealth))
 		{
 			addmaxhealth();
-		}
-		else
-		{
 		}
 		GUI.Label(new Rect(3, 232, 200, 60), " Full HP recover: " + ADD_MAXhealth_coast + " $");
 		if (GUI.Button(new Rect(220, 257, 60, 60), ADD_JUMP))
 		{
 			addjump();
 		}
-		else
-		{
-		}
 		GUI.Label(new Rect(217, 315, 200, 60), " Extra jump lv " + JumpLevel + "/10: " + ADD_JUMP_coast + " $");
 		if (GUI.Button(new Rect(220, 90, 60, 60), ADD_SLOWMO))
 		{
 			addslow();
 		}
-		else
-		{
-		}
 		GUI.Label(new Rect(217, 150, 200, 60), " Slow motion lv " + SlowLevel + "/5: " + ADD_SLOWMO_coast + " $");
 		if (GUI.Button(new Rect(220, 173, 60, 60), ADD_SPRINT))
 		{
 			addsprint();
-		}
-		else
-		{
 		}
 		GUI.Label(new Rect(217, 232, 200, 60), " Extra sprint lv " + SprintLevel + "/10: " + ADD_SPRINT_coast + " $");
 	}
@@ -368,9 +329,6 @@ public class ScoreManager : MonoBehaviour
 				if (health2.hitPoints >= health2.maxHitPoints)
 				{
 					health2.hitPoints = health2.maxHitPoints;
-				}
-				else
-				{
 				}
 				audio.PlayOneShot(BuyUpgrade);
 				Money -= ADD_health_coast;
