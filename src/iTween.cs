@@ -96,13 +96,13 @@ public partial class iTween : MonoBehaviour
 				easeName = (string)transition;
 				duration = RuntimeServices.UnboxSingle(arguments["time"]);
 				unusedTarget = null;
-				easeFunction = new CompilerGenerated.EaseFunction(tween.easeInQuad);
+				easeFunction = new EaseFunction(tween.easeInQuad);
 				object ease = tween.TRANSITIONS[easeName];
-				if (!(ease is CompilerGenerated.EaseFunction))
+				if (!(ease is EaseFunction))
 				{
-					ease = RuntimeServices.Coerce(ease, typeof(CompilerGenerated.EaseFunction));
+					ease = RuntimeServices.Coerce(ease, typeof(EaseFunction));
 				}
-				easeFunction = (CompilerGenerated.EaseFunction)ease;
+				easeFunction = (EaseFunction)ease;
 				// The start colour is read after the delay, so the tween begins from whatever the
 				// light shows at that moment.
 				initialColor = targetLight.color;
@@ -228,7 +228,7 @@ public partial class iTween : MonoBehaviour
 
 			internal GameObject unusedTarget;
 
-			internal CompilerGenerated.EaseFunction easeFunction;
+			internal EaseFunction easeFunction;
 
 			internal float startIntensity;
 
@@ -310,13 +310,13 @@ public partial class iTween : MonoBehaviour
 				easeName = (string)transition;
 				duration = RuntimeServices.UnboxSingle(arguments["time"]);
 				unusedTarget = null;
-				easeFunction = new CompilerGenerated.EaseFunction(tween.easeInQuad);
+				easeFunction = new EaseFunction(tween.easeInQuad);
 				object ease = tween.TRANSITIONS[easeName];
-				if (!(ease is CompilerGenerated.EaseFunction))
+				if (!(ease is EaseFunction))
 				{
-					ease = RuntimeServices.Coerce(ease, typeof(CompilerGenerated.EaseFunction));
+					ease = RuntimeServices.Coerce(ease, typeof(EaseFunction));
 				}
-				easeFunction = (CompilerGenerated.EaseFunction)ease;
+				easeFunction = (EaseFunction)ease;
 				// State 3 when the object has a light component, otherwise 4.
 				int fadeState = targetLight.light ? 3 : 4;
 				startIntensity = targetLight.light.intensity;
@@ -404,7 +404,7 @@ public partial class iTween : MonoBehaviour
 
 			internal GameObject unusedTarget;
 
-			internal CompilerGenerated.EaseFunction easeFunction;
+			internal EaseFunction easeFunction;
 
 			internal Color initialColor;
 
@@ -475,7 +475,7 @@ public partial class iTween : MonoBehaviour
 
 	public iTween()
 	{
-		TRANSITIONS = new Hashtable { { "easeInQuad", new CompilerGenerated.EaseFunction(easeInQuad) } };
+		TRANSITIONS = new Hashtable { { "easeInQuad", new EaseFunction(easeInQuad) } };
 	}
 
 	public virtual float easeInQuad(float start, float end, float value)
@@ -558,7 +558,7 @@ public partial class iTween : MonoBehaviour
 		Color from = material.color;
 		Color to = args["color"] != null ? (Color)args["color"] : new Color(RuntimeServices.UnboxSingle(args["r"] ?? 0), RuntimeServices.UnboxSingle(args["g"] ?? 0), RuntimeServices.UnboxSingle(args["b"] ?? 0), RuntimeServices.UnboxSingle(args["alpha"] ?? 0));
 		float duration = RuntimeServices.UnboxSingle(args["time"]);
-		CompilerGenerated.EaseFunction ease = (CompilerGenerated.EaseFunction)TRANSITIONS[(string)args["transition"]];
+		EaseFunction ease = (EaseFunction)TRANSITIONS[(string)args["transition"]];
 		for (float elapsed = 0f; ; elapsed += Time.deltaTime * (1 / duration))
 		{
 			// At the end each channel is set exactly to its target.
