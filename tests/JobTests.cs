@@ -2,11 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of shared/JOBS.md, through the example's scene.
+// One test a job that the scripts offer, through the example's scene.
 public class JobTests : DemoSceneTest
 {
 	[Fact]
-	public void J01_HeadSendsHeadShotOnceWhenItsHitPointsRunOut()
+	public void HeadSendsHeadShotOnceWhenItsHitPointsRunOut()
 	{
 		GameObject head = Engine.Find("Head");
 		Listener enemy = Engine.Find("Enemy").AddComponent<Listener>();
@@ -20,7 +20,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J02_HeadshotSoundPlaysBothClipsAtOnce()
+	public void HeadshotSoundPlaysBothClipsAtOnce()
 	{
 		Engine.Frame();
 		int first = Engine.Lines.IndexOf("sound headshot");
@@ -28,7 +28,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J03_DeadBodyFadesOutInThreeSecondsThenStops()
+	public void DeadBodyFadesOutInThreeSecondsThenStops()
 	{
 		Material body = Engine.Find("DeadBody").renderer.material;
 		Engine.Run(1.5f);
@@ -41,7 +41,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J04_BulletTurnsAboutYOnly()
+	public void BulletTurnsAboutYOnly()
 	{
 		Engine.Frame();
 		Quaternion turn = Engine.Find("Bullet").transform.rotation;
@@ -51,7 +51,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J05_FlashlightSwitchesDrainsAndDrops()
+	public void FlashlightSwitchesDrainsAndDrops()
 	{
 		Light lamp = Engine.Find("Lamp").light;
 		Engine.Frame();
@@ -73,7 +73,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J06_FlashlightPickupTakesOnlyTheFlashlight()
+	public void FlashlightPickupTakesOnlyTheFlashlight()
 	{
 		GameObject item = Engine.Find("FlashlightPickup"), rock = new GameObject("Rock");
 		rock.AddComponent<Collider>().isTrigger = true;
@@ -85,7 +85,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J07_NightVisionSwitchesItsEffectsAndDrops()
+	public void NightVisionSwitchesItsEffectsAndDrops()
 	{
 		Listener up = player.AddComponent<Listener>();
 		Vignetting vignette = camera.GetComponent<Vignetting>();
@@ -113,7 +113,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J08_NightVisionPickupTakesTheDevice()
+	public void NightVisionPickupTakesTheDevice()
 	{
 		GameObject item = Engine.Find("NightVisionPickup");
 		Engine.Frame();
@@ -123,7 +123,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J09_SlowMotionStartsAndEndsOnceBought()
+	public void SlowMotionStartsAndEndsOnceBought()
 	{
 		Engine.Frame();
 		player.GetComponent<Slowmo>().ADD_SLOW_aw = true;
@@ -138,7 +138,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J10_ScoreRanksUpAndCountersAdd()
+	public void ScoreRanksUpAndCountersAdd()
 	{
 		Engine.Frame();
 		player.SendMessage("addScore", 30);
@@ -163,7 +163,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J11_StatisticsWindowShowsWhileTabIsHeld()
+	public void StatisticsWindowShowsWhileTabIsHeld()
 	{
 		Press("tab");
 		Assert.Contains("Player Statistic", Engine.ScreenText);
@@ -177,7 +177,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J12_HitCrosshairShowsAfterATenthAndFades()
+	public void HitCrosshairShowsAfterATenthAndFades()
 	{
 		Engine.Frame();
 		player.SendMessage("DrawCrosshair");
@@ -191,7 +191,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J13_ShopOpensPausedAndCloses()
+	public void ShopOpensPausedAndCloses()
 	{
 		Press("Shop");
 		Assert.Equal(0f, Time.timeScale);
@@ -208,7 +208,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J14_ShopSellsHealsAndUpgrades()
+	public void ShopSellsHealsAndUpgrades()
 	{
 		PlayerDamageNew health = player.GetComponent<PlayerDamageNew>();
 		RigidController move = player.GetComponent<RigidController>();
@@ -238,7 +238,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J15_SentryTurnsToThePlayerAndFires()
+	public void SentryTurnsToThePlayerAndFires()
 	{
 		Transform sentry = Engine.Find("Sentry").transform;
 		Listener gun = sentry.gameObject.GetComponent<Listener>();
@@ -250,7 +250,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J21_HotParticlesBurstIntoExplosions()
+	public void HotParticlesBurstIntoExplosions()
 	{
 		Engine.Frame();
 		ParticleEmitter sparks = Engine.Find("Sparks").GetComponent<ParticleEmitter>();
@@ -259,7 +259,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J22_RotaterTurnsByItselfOrByTheAxes()
+	public void RotaterTurnsByItselfOrByTheAxes()
 	{
 		Transform spin = Engine.Find("Rotater").transform, turn = Engine.Find("ManualRotater").transform;
 		Engine.Run(1);
@@ -281,7 +281,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J23_MoveAnimationTakesHorizontalSpeedAndHeading()
+	public void MoveAnimationTakesHorizontalSpeedAndHeading()
 	{
 		var move = new MoveAnimation { velocity = new Vector3(3, 5, 4) };
 		move.Init();
@@ -291,7 +291,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J24_FullscreenAsksForTheResolution()
+	public void FullscreenAsksForTheResolution()
 	{
 		Engine.Frame();
 		Assert.Contains("resolution 1980x1080 fullscreen", Engine.Lines);
@@ -299,7 +299,7 @@ public class JobTests : DemoSceneTest
 	}
 
 	[Fact]
-	public void J25_LinkBoxOpensItsAddressOnAClickInside()
+	public void LinkBoxOpensItsAddressOnAClickInside()
 	{
 		Click(300, 300);
 		Assert.Contains("More guns at", Engine.ScreenText);
